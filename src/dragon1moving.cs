@@ -1,0 +1,288 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class dragon1moving : MonoBehaviour
+{
+	private bool aimpoint = true;
+
+	public static bool stopcoincount = true;
+
+	public static bool stonecheck = true;
+
+	public static bool movetotarget = true;
+
+	public static bool monstercheck = true;
+
+	public static int stonemonscount;
+
+	public float arrowstrength;
+
+	private bool animationpass = true;
+
+	private bool guicheck = true;
+
+	public Transform mainsmhb;
+
+	public Image smhb;
+
+	public float stonemh;
+
+	public float maxstonemh;
+
+	public Transform monstertarget2;
+
+	public Transform allmonsters;
+
+	public Transform firearea;
+
+	public Transform childfirearea;
+
+	public Transform coins;
+
+	public static int count;
+
+	public static int count2;
+
+	public Text coinscount;
+
+	public GUIStyle guis11;
+
+	public GUIStyle guis22;
+
+	public Transform castle1;
+
+	public Transform maincastlehealthbar;
+
+	public Image castlehealthbar;
+
+	public TextMesh castletext;
+
+	public float castle1health;
+
+	public float maxcastle1health;
+
+	private float hitpoint;
+
+	private float maxhitpoint;
+
+	public Image currenthealthbar;
+
+	public Text text;
+
+	public Transform monsters;
+
+	public Text monsterkillcount;
+
+	public static int monstercount;
+
+	public Image monsterhealth;
+
+	private Animation anim;
+
+	private Animation anim2;
+
+	private Vector3 startoffset;
+
+	public Transform maincamera;
+
+	public Transform target;
+
+	public Slider slider;
+
+	public Transform slidertarget;
+
+	public Transform arrow1;
+
+	public Transform arrow2;
+
+	private bool moving = true;
+
+	private void Start()
+	{
+		if (File.Exists(Application.persistentDataPath + "/savegamedata10.dat"))
+		{
+			BinaryFormatter binaryFormatter = new BinaryFormatter();
+			FileStream fileStream = File.Open(Application.persistentDataPath + "/savegamedata10.dat", FileMode.Open);
+			playerdata playerdata = (playerdata)binaryFormatter.Deserialize(fileStream);
+			fileStream.Close();
+			stonemonstermoving.count = playerdata.coinscount;
+		}
+		if (File.Exists(Application.persistentDataPath + "/savearrowstrength.dat"))
+		{
+			BinaryFormatter binaryFormatter2 = new BinaryFormatter();
+			FileStream fileStream2 = File.Open(Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
+			playerdata playerdata2 = (playerdata)binaryFormatter2.Deserialize(fileStream2);
+			fileStream2.Close();
+			arrowstrength = playerdata2.arrowstrength;
+		}
+		else
+		{
+			arrowstrength = 0.5f;
+		}
+		monstercount = monsters.transform.childCount;
+		coinscount.text = chaptergui.count2.ToString();
+		mainsmhb.gameObject.SetActive(value: false);
+		stonemh = smhb.rectTransform.localScale.x;
+		firearea.transform.gameObject.SetActive(value: false);
+		childfirearea.transform.gameObject.SetActive(value: false);
+		anim = GetComponent<Animation>();
+		anim2 = GetComponent<Animation>();
+		castletext.text = castlehealth3.castle1health.ToString("0");
+	}
+
+	private void Update()
+	{
+		monstercount = monsters.transform.childCount;
+		slider.enabled = false;
+		if (moving)
+		{
+			Vector3 position = Vector3.MoveTowards(slider.handleRect.transform.position, slidertarget.position, 13000f * Time.deltaTime);
+			slider.handleRect.gameObject.GetComponent<Rigidbody>().MovePosition(position);
+		}
+		if (SceneManager.GetSceneByName("stage11").isLoaded)
+		{
+			Vector3 position2 = Vector3.MoveTowards(transform.position, target.position, 120000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position2);
+		}
+		else if (SceneManager.GetSceneByName("stage12").isLoaded)
+		{
+			Vector3 position3 = Vector3.MoveTowards(transform.position, target.position, 130000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position3);
+		}
+		else if (SceneManager.GetSceneByName("stage13").isLoaded)
+		{
+			Vector3 position4 = Vector3.MoveTowards(transform.position, target.position, 140000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position4);
+		}
+		else if (SceneManager.GetSceneByName("stage14").isLoaded)
+		{
+			Vector3 position5 = Vector3.MoveTowards(transform.position, target.position, 160000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position5);
+		}
+		else if (SceneManager.GetSceneByName("stage15").isLoaded)
+		{
+			Vector3 position6 = Vector3.MoveTowards(transform.position, target.position, 190000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position6);
+		}
+		else if (SceneManager.GetSceneByName("stage16").isLoaded)
+		{
+			Vector3 position7 = Vector3.MoveTowards(transform.position, target.position, 200000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position7);
+		}
+		else if (SceneManager.GetSceneByName("stage17").isLoaded)
+		{
+			Vector3 position8 = Vector3.MoveTowards(transform.position, target.position, 205000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position8);
+		}
+		else if (SceneManager.GetSceneByName("stage18").isLoaded)
+		{
+			Vector3 position9 = Vector3.MoveTowards(transform.position, target.position, 206000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position9);
+		}
+		else if (SceneManager.GetSceneByName("stage19").isLoaded)
+		{
+			Vector3 position10 = Vector3.MoveTowards(transform.position, target.position, 210000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position10);
+		}
+		else if (SceneManager.GetSceneByName("stage20").isLoaded)
+		{
+			Vector3 position11 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position11);
+		}
+		else if (SceneManager.GetSceneByName("Day1").isLoaded)
+		{
+			Vector3 position12 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position12);
+		}
+		else if (SceneManager.GetSceneByName("Day2").isLoaded)
+		{
+			Vector3 position13 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position13);
+		}
+	}
+
+	private IEnumerator endpos()
+	{
+		yield return new WaitForSeconds(90f);
+		moving = false;
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{
+		GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
+		if (other.gameObject.CompareTag("player") || other.gameObject.CompareTag("crymagic"))
+		{
+			stonemh -= arrowstrength;
+			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
+			mainsmhb.gameObject.SetActive(value: true);
+			transform.Translate(0f, 0f, -1f * 2000f * Time.timeScale);
+		}
+		if (stonemh <= 0f)
+		{
+			stonemh = 0f;
+			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
+			UnityEngine.Object.Destroy(base.gameObject, 1f);
+			stonemonstermoving.count += 4;
+			coinscount.text = stonemonstermoving.count.ToString();
+		}
+	}
+
+	private void OnTriggerExit(Collider other)
+	{
+		mainsmhb.gameObject.SetActive(value: false);
+	}
+
+	private void OnTriggerStay(Collider other)
+	{
+		if (other.gameObject.CompareTag("firearea"))
+		{
+			stonemh -= 0.01f;
+			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
+			mainsmhb.gameObject.SetActive(value: true);
+			transform.Translate(0f, 0f, -1f * 70f * Time.timeScale);
+		}
+		if (stonemh <= 0f)
+		{
+			stonemh = 0f;
+			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
+			UnityEngine.Object.Destroy(base.gameObject, 1f);
+		}
+	}
+
+	private IEnumerator destroyobj()
+	{
+		yield return new WaitForSeconds(3f);
+	}
+
+	private void takedamage(float damage)
+	{
+		hitpoint -= damage;
+		if (hitpoint <= 0f)
+		{
+			hitpoint = 0f;
+			anim.Play("death1");
+			UnityEngine.Object.DestroyObject(base.gameObject, 3f);
+		}
+		float num = hitpoint / maxhitpoint;
+		currenthealthbar.rectTransform.localScale = new Vector3(num, 1f, 1f);
+		text.text = (num * 30f).ToString("0");
+	}
+
+	private void healdamage(float heal)
+	{
+		hitpoint += heal;
+		if (hitpoint > maxhitpoint)
+		{
+			hitpoint = maxhitpoint;
+		}
+		float num = hitpoint / maxhitpoint;
+		currenthealthbar.rectTransform.localScale = new Vector3(num, 1f, 1f);
+		text.text = (num * 1000f).ToString("0");
+	}
+}
