@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class mgm : MonoBehaviour {
+
+	public static bool check = true;
+
+}
