@@ -19,9 +19,13 @@ public class BACKTOSTARTMENUE : MonoBehaviour {
             string contents;
             using (StreamReader reader = new StreamReader(new FileStream(Application.persistentDataPath + "/savegame.json", FileMode.Open, FileAccess.Read)))
             {
-                contents = reader.ReadLine();
+                do
+                {
+                    contents = reader.ReadLine();
+                    maingamedata = JsonUtility.FromJson<Gamedata>(contents);
+                }
+                while (maingamedata.savestage1 != "1" && !reader.EndOfStream);
             }
-            maingamedata = JsonUtility.FromJson<Gamedata>(contents);
             if(maingamedata.savestage1=="1")
             {
                 SceneManager.LoadScene("shopping", LoadSceneMode.Single);
