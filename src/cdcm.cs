@@ -417,6 +417,12 @@ public class cdcm : MonoBehaviour
 					string finished3 = JsonUtility.ToJson (maingamedata);
 					streamwriter.WriteLine (finished3);
 					streamwriter.Close ();
+					BinaryFormatter bf = new BinaryFormatter ();
+					FileStream file = File.Create (Application.persistentDataPath + "/savegamedata8.dat");
+					playerdata data = new playerdata ();
+					data.stage9end = 9;
+					bf.Serialize (file, data);
+					file.Close ();
 					SceneManager.LoadScene ("ChaptersMenue1");
 					chaptergui.selected = false;
 					chaptergui.selected2 = false;
@@ -440,6 +446,12 @@ public class cdcm : MonoBehaviour
 					string finished3 = JsonUtility.ToJson (maingamedata);
 					streamwriter.WriteLine (finished3);
 					streamwriter.Close ();
+					BinaryFormatter bf = new BinaryFormatter ();
+					FileStream file = File.Create (Application.persistentDataPath + "/savegamedata9.dat");
+					playerdata data = new playerdata ();
+					data.stage10end = 10;
+					bf.Serialize (file, data);
+					file.Close ();
 					SceneManager.LoadScene ("ChaptersMenue1");
 					chaptergui.selected = false;
 					chaptergui.selected2 = false;
