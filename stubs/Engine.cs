@@ -190,9 +190,12 @@ namespace UnityEngine
                 Deactivate(behaviour);
         }
 
-        // An object's activation reaches its children that are active themselves.
+        // An object's activation reaches its children that are active themselves. A deactivated
+        // object's colliders lose their contacts: active again, they enter anew.
         internal static void ActiveChanged(Transform transform, bool active)
         {
+            if (!active)
+                touching.RemoveWhere(pair => pair.Item1.gameObject == transform.gameObject || pair.Item2.gameObject == transform.gameObject);
             foreach (MonoBehaviour behaviour in transform.gameObject.components.OfType<MonoBehaviour>().ToArray())
             {
                 if (active)
@@ -322,19 +325,20 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                     if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j]))
                         now.Add(colliders[i].id < colliders[j].id ? (colliders[i], colliders[j]) : (colliders[j], colliders[i]));
-            foreach (var (a, b) in now)
+            HashSet<(Collider, Collider)> before = touching;
+            touching = now;
+            foreach (var (a, b) in now.ToList())
             {
-                string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
+                string message = before.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
                 SendToObject(a.gameObject, message, b);
                 SendToObject(b.gameObject, message, a);
             }
-            foreach (var (a, b) in touching)
+            foreach (var (a, b) in before)
                 if (!now.Contains((a, b)) && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
                 {
                     SendToObject(a.gameObject, "OnTriggerExit", b);
                     SendToObject(b.gameObject, "OnTriggerExit", a);
                 }
-            touching = now;
         }
 
         // The collider under the mouse gets OnMouseDown, OnMouseDrag while held, OnMouseUp and
