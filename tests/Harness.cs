@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,6 +59,19 @@ public abstract class GameTest : IDisposable
         wire(behaviour);
         go.SetActive(true);
         return behaviour;
+    }
+
+    // A .dat save file of the save folder, as the scripts write and read it.
+    protected static void Save(string file, playerdata data)
+    {
+        using (FileStream stream = File.Create(Application.persistentDataPath + "/" + file))
+            new BinaryFormatter().Serialize(stream, data);
+    }
+
+    protected static playerdata Load(string file)
+    {
+        using (FileStream stream = File.OpenRead(Application.persistentDataPath + "/" + file))
+            return (playerdata)new BinaryFormatter().Deserialize(stream);
     }
 
     protected static Text Text(string name, Transform parent = null) => Add<Text>(name, parent);

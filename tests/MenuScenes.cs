@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -108,16 +107,4 @@ public abstract class MenuTest : GameTest
 
     protected static string[] Stages(int from, int to) =>
         Enumerable.Range(from, to - from + 1).Select(n => n.ToString()).ToArray();
-
-    protected static void Save(string file, playerdata data)
-    {
-        using (FileStream stream = File.Create(Application.persistentDataPath + "/" + file))
-            new BinaryFormatter().Serialize(stream, data);
-    }
-
-    protected static playerdata Load(string file)
-    {
-        using (FileStream stream = File.OpenRead(Application.persistentDataPath + "/" + file))
-            return (playerdata)new BinaryFormatter().Deserialize(stream);
-    }
 }

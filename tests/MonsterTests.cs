@@ -13,7 +13,7 @@ public class MonsterTests : StageTest
     [Fact]
     public void Monsters_walk_at_the_castle_fall_to_the_arrows_and_pay_their_coins()
     {
-        Save("savegamedata10.dat", d => d.coinscount = 100);
+        Save("savegamedata10.dat", new playerdata { coinscount = 100 });
         Engine.LoadScene("stage20");
         Add<Image>("blue dragon bar").gameObject.AddComponent<bluedragonfinalbossstage20hb>();
         Image red = Add<Image>("red dragon bar");
@@ -86,7 +86,7 @@ public class MonsterTests : StageTest
     public void Arrows_hit_by_the_saved_strength_else_by_each_monsters_own(bool saved)
     {
         if (saved)
-            Save("savearrowstrength.dat", d => d.arrowstrength = 3f);
+            Save("savearrowstrength.dat", new playerdata { arrowstrength = 3f });
         Engine.LoadScene("stage20");
         Add<Image>("red dragon bar").gameObject.AddComponent<reddragonhb>();
         Component[] walkers =

@@ -30,7 +30,7 @@ public class ShootingTests : StageTest
     [Fact]
     public void Directions_fires_the_multi_arrows_at_the_mouse_while_it_is_held_on_the_field()
     {
-        Save("savemultiarrowsvalue.dat", d => d.mavalue = 2);
+        Save("savemultiarrowsvalue.dat", new playerdata { mavalue = 2 });
         Engine.LoadScene("stage11");
         Field<directions>(d =>
         {
@@ -94,7 +94,7 @@ public class ShootingTests : StageTest
     public void Battrigger_fires_on_a_touch_at_the_saved_rate_and_wears_the_bat_down_while_the_mouse_is_on_it(float rate, float x)
     {
         if (rate > 0f)
-            Save("savegamedata14.dat", d => d.arrowfiringrate = rate);
+            Save("savegamedata14.dat", new playerdata { arrowfiringrate = rate });
         Engine.LoadScene("stage25");
         battrigger bat = Bat(20f);
         Input.mousePosition = new Vector3(1000f, 360f, 0f);

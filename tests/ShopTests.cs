@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -106,17 +105,6 @@ public class ShopTests : GameTest
         castlebar = Add<Image>("castle bar").gameObject.AddComponent<castlehealth3>();
     }
 
-    void Save(string file, playerdata data)
-    {
-        using FileStream stream = File.Create(Path.Combine(saves, file));
-        new BinaryFormatter().Serialize(stream, data);
-    }
-
-    playerdata Saved(string file)
-    {
-        using FileStream stream = File.OpenRead(Path.Combine(saves, file));
-        return (playerdata)new BinaryFormatter().Deserialize(stream);
-    }
 
     string SaveFiles() =>
         string.Concat(Directory.GetFiles(saves).OrderBy(f => f).Select(f => f + Convert.ToBase64String(File.ReadAllBytes(f))));
@@ -163,7 +151,7 @@ public class ShopTests : GameTest
             onclick();
             Engine.Frame();
             Assert.Null(info.text);
-            Assert.Equal(coins -= costs[n], Saved("savegamedata10.dat").coinscount);
+            Assert.Equal(coins -= costs[n], Load("savegamedata10.dat").coinscount);
             Assert.Equal(levels[n], Shown(name + " level"));
             bought(n);
         }
@@ -177,7 +165,7 @@ public class ShopTests : GameTest
         Play("shopping");
         Ladder("rate", () => rate.Onclick(), new[] { 3000, 8000, 15000 },
             new[] { "firing rate : level3", "firing rate : level4", "firing rate : level5 : MaxLevel" },
-            n => Assert.Equal(new[] { 4.5f, 5f, 5.6f }[n], Saved("savegamedata14.dat").arrowfiringrate));
+            n => Assert.Equal(new[] { 4.5f, 5f, 5.6f }[n], Load("savegamedata14.dat").arrowfiringrate));
         Play("stage1");
         Assert.Equal(new[] { 5.6f, 5.6f, 5.6f }, new[] { aim.arrowfiringrate, aim2.arrowfiringrate, pan.arrowfiringrate });
         Play("stage23");
@@ -193,7 +181,7 @@ public class ShopTests : GameTest
         Save("savegamedata15.dat", new playerdata { arrowlevel = "firing rate : level5 : MaxLevel" });
         Ladder("strength", () => strength.Onclick(), new[] { 2000, 7000, 15000 },
             new[] { "strength : level3", "strength : level4", "strength : level4 : max level" },
-            n => Assert.Equal(n + 2f, Saved("savearrowstrength.dat").arrowstrength));
+            n => Assert.Equal(n + 2f, Load("savearrowstrength.dat").arrowstrength));
         Play("stage1");
         Assert.Equal(4f, blue.arrowstrength);
         Play("stage23");
@@ -210,7 +198,7 @@ public class ShopTests : GameTest
         Ladder("multi", () => multi.Onclick(), new[] { 10000, 50000, 100000 },
             new[] { "multiarrows : level3", "multiarrows : level4", "multiarrows : level4 : Mlevel" }, n =>
             {
-                Assert.Equal(n + 1, Saved("savemultiarrowsvalue.dat").mavalue);
+                Assert.Equal(n + 1, Load("savemultiarrowsvalue.dat").mavalue);
                 foreach (string stage in new[] { "stage1", "stage23" })
                 {
                     Play(stage);
@@ -226,7 +214,7 @@ public class ShopTests : GameTest
         Play("shopping");
         Ladder("castle", () => castle.Onclick(), new[] { 3000, 6000, 20000 },
             new[] { "level3 : H : 400", "level4 : H : 500", "level5 : H : Max Level" },
-            n => Assert.Equal(300f + 100 * n, Saved("savegamedata11.dat").castlehelth));
+            n => Assert.Equal(300f + 100 * n, Load("savegamedata11.dat").castlehelth));
         Play("stage23");
         Assert.Equal(500f, castlehealth3.castle1health);
         Play("stage1");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -118,13 +117,6 @@ public abstract class StageTest : GameTest
         }, monsters);
     }
 
-    protected static void Save(string file, Action<playerdata> set)
-    {
-        playerdata data = new playerdata();
-        set(data);
-        using FileStream stream = File.Create(Application.persistentDataPath + "/" + file);
-        new BinaryFormatter().Serialize(stream, data);
-    }
 
     // An arrow with the given tag strikes the monster: one frame on it, then one away.
     protected void Shoot(Component monster, string tag = "player")

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,18 +6,6 @@ using Xunit;
 public class StageTests : GameTest
 {
     string SavePath(string file) => Path.Combine(saves, file);
-
-    playerdata Load(string file)
-    {
-        using FileStream stream = File.OpenRead(SavePath(file));
-        return (playerdata)new BinaryFormatter().Deserialize(stream);
-    }
-
-    void SaveCastle(float health)
-    {
-        using FileStream stream = File.Create(SavePath("savegamedata11.dat"));
-        new BinaryFormatter().Serialize(stream, new playerdata { castlehelth = health });
-    }
 
     static void Touch()
     {
@@ -136,7 +123,7 @@ public class StageTests : GameTest
     [Fact]
     public void A_monster_at_the_castle_wears_the_bought_health_down_to_game_over_and_a_touch_returns_to_the_chapter()
     {
-        SaveCastle(1f);
+        Save("savegamedata11.dat", new playerdata { castlehelth = 1f });
         castle1 castle = null;
         castlehealth3 bar = null;
         Open("stage3", () =>
