@@ -36,6 +36,7 @@ public class bossmodechapter : MonoBehaviour
                 }               
 
             }          
+            reader.Close();
         }
                
     }

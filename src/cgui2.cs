@@ -126,8 +126,7 @@ public class cgui2 : MonoBehaviour
         // in the scene until a save has been written.
         if (System.IO.File.Exists(Application.persistentDataPath + "/savegame.json"))
         {
-            // The reader is opened read-only and is never closed here, so the file handle stays
-            // open for as long as this object lives.
+            // The reader is opened read-only and is closed once every line has been read.
             System.IO.StreamReader sr1 = new System.IO.StreamReader(System.IO.File.Open(Application.persistentDataPath + "/savegame.json", System.IO.FileMode.Open, System.IO.FileAccess.Read));
             // Every line is read as its own JSON object. When the file holds several lines, each
             // one is parsed and applied in turn, and maingamedata ends up holding the last line
@@ -186,6 +185,7 @@ public class cgui2 : MonoBehaviour
                     stage20text.text = "stage20 completed";
                 }
             }
+            sr1.Close();
         }
 
 		}

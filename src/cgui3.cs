@@ -125,8 +125,7 @@ public class cgui3 : MonoBehaviour
         // With no save file, the labels for stages 21 to 30 keep their scene text.
         if (System.IO.File.Exists(Application.persistentDataPath + "/savegame.json"))
         {
-            // Opened read-only. The reader is not disposed here, so the handle stays open until
-            // this object is collected.
+            // Opened read-only, and closed once every line has been read.
             System.IO.StreamReader sr1 = new System.IO.StreamReader(System.IO.File.Open(Application.persistentDataPath + "/savegame.json", System.IO.FileMode.Open, System.IO.FileAccess.Read));
             // Each line is parsed as a separate JSON object. The labels show the union of every
             // line, and maingamedata holds only the last one.
@@ -180,6 +179,7 @@ public class cgui3 : MonoBehaviour
                     stage30text.text = "stage30 completed";
                 }
             }
+            sr1.Close();
         }
 
     }

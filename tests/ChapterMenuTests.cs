@@ -182,6 +182,10 @@ public class ChapterMenuTests : MenuTest
         Drag(2, "stage10");
         Click();
         Drag(4, "stage11");
+        // Every menu read savegame.json as it opened: a clear after them is still saved and shown.
+        Click();
+        Assert.Equal("ChaptersMenue2", Engine.loadedScene);
+        Assert.Equal("stage11 completed", chapter2.stage11text.text);
     }
 
     [Fact]
