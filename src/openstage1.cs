@@ -25,6 +25,8 @@ public class openstage1 : MonoBehaviour {
 
 	public void OnMouseDrag()
 	{
+		if (!updateloading) return;
+		updateloading = false;
 		mgm.check = false;
 		AS.PlayOneShot (AC);
 		slider.gameObject.SetActive (true);

@@ -27,6 +27,7 @@ public class openstage10 : MonoBehaviour {
 
 	public void OnMouseDrag()
 	{
+		if (!updateloading) return;
 
 		if (File.Exists (Application.persistentDataPath + "/savegamedata8.dat")) 
 		{
@@ -43,6 +44,7 @@ public class openstage10 : MonoBehaviour {
 
 		if (cdcm.stage9end == 9) {
 			
+			updateloading = false;
 			AS.PlayOneShot (AC);
 			slider.gameObject.SetActive (true);
 			

@@ -27,6 +27,7 @@ public class openstage11 : MonoBehaviour {
 
 	public void OnMouseDrag()
 	{
+		if (!updateloading) return;
 
 		if (File.Exists (Application.persistentDataPath + "/savegamedata9.dat")) 
 		{
@@ -43,6 +44,7 @@ public class openstage11 : MonoBehaviour {
 
 		if (cdcm.stage10end == 10) {
 			
+			updateloading = false;
 			AS.PlayOneShot (AC);
 			slider.gameObject.SetActive (true);
 			

@@ -161,6 +161,9 @@ public class ChapterMenuTests : MenuTest
         Assert.True(icon1.slider.value > 0);
         Mouse(true);
         Assert.Equal("stage1", Engine.loadedScene);
+        // Held over two frames, the icon started one load: one sound, one slider's progress.
+        Assert.Single(icon1.AS.played);
+        Assert.Equal(0.006f, icon1.slider.value, 4);
     }
 
     [Fact]
@@ -180,8 +183,10 @@ public class ChapterMenuTests : MenuTest
         Click();
         Drag(4, "ChaptersMenue1");
         Drag(2, "stage10");
+        Assert.Single(icon10.AS.played);
         Click();
         Drag(4, "stage11");
+        Assert.Single(icon11.AS.played);
         // Every menu read savegame.json as it opened: a clear after them is still saved and shown.
         Click();
         Assert.Equal("ChaptersMenue2", Engine.loadedScene);
