@@ -15,6 +15,7 @@ public class batmoving : MonoBehaviour {
 
 	private  bool moving = true; 
 	private bool monstercheck = true;
+	private bool coincheck = true;
 	public       float arrowstrength;
 
 	public static int goblinmcount;
@@ -197,7 +198,9 @@ public class batmoving : MonoBehaviour {
 				this.gmhb.rectTransform.localScale.y, this.gmhb.rectTransform.localScale.z);
 			animationpass=false;
 			Destroy (gameObject, 1f);
-			stonemonstermoving.count +=3;
+			if (coincheck)
+				stonemonstermoving.count +=3;
+			coincheck = false;
 			coinscount.text = stonemonstermoving.count.ToString ();
 		}
 	}

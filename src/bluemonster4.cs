@@ -73,6 +73,7 @@ public class bluemonster4 : MonoBehaviour
     public Transform arrow2;
 
     bool guicheck = true;
+    bool coincheck = true;
 
 
     // Start is called before the first frame update
@@ -234,7 +235,9 @@ public class bluemonster4 : MonoBehaviour
             anim.Play("Death");
 
             Destroy(gameObject, 1f);
-            stonemonstermoving.count += 3;
+            if (coincheck)
+                stonemonstermoving.count += 3;
+            coincheck = false;
             coinscount.text = stonemonstermoving.count.ToString();
         }
     }

@@ -40,6 +40,8 @@ public class butterflymoving : MonoBehaviour {
 
     bool monstercheck = true;
 
+    bool coincheck = true;
+
     public static bool movetotarget = true;
 
     Animator animator1;
@@ -214,7 +216,9 @@ public class butterflymoving : MonoBehaviour {
 
             Destroy(gameObject, 1);
 
-            stonemonstermoving.count += 2;
+            if (coincheck)
+                stonemonstermoving.count += 2;
+            coincheck = false;
 
            coinscount.text = stonemonstermoving.count.ToString();
         }

@@ -27,6 +27,8 @@ public class dragon1moving : MonoBehaviour
 
 	private bool guicheck = true;
 
+	private bool coincheck = true;
+
 	public Transform mainsmhb;
 
 	public Image smhb;
@@ -228,7 +230,11 @@ public class dragon1moving : MonoBehaviour
 			stonemh = 0f;
 			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
 			UnityEngine.Object.Destroy(base.gameObject, 1f);
-			stonemonstermoving.count += 4;
+			if (coincheck)
+			{
+				stonemonstermoving.count += 4;
+			}
+			coincheck = false;
 			coinscount.text = stonemonstermoving.count.ToString();
 		}
 	}

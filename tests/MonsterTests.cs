@@ -40,6 +40,8 @@ public class MonsterTests : StageTest
             Assert.Equal(100 + pays.Take(i).Sum(), stonemonstermoving.count);
             Shoot(walkers[i]);
             Assert.Equal(100 + pays.Take(i + 1).Sum(), stonemonstermoving.count);
+            Shoot(walkers[i]);
+            Assert.Equal(100 + pays.Take(i + 1).Sum(), stonemonstermoving.count);
         }
         Assert.Equal("112", coins.text);
         Assert.Equal(5, monsters.childCount);
