@@ -14,6 +14,7 @@ public class bluedragonfinalbossstage20 : MonoBehaviour
     bool guicheck = true;
     bool moving = true;
     bool monstercheck = true;
+    bool coincheck = true;
     public static bool warningcheck = true;
     public static bool finalbosscheck = true;
     int x;
@@ -132,19 +133,20 @@ public class bluedragonfinalbossstage20 : MonoBehaviour
         if (other.gameObject.tag == "player" || other.gameObject.tag == "crymagic")
         {
             bluedragonfinalbossstage20hb.bosshealth -= arrowstrength;
-            reddragonhb.bosshealth -= arrowstrength;
 
             mainfbhb.gameObject.SetActive(true);
 
         }
 
-        if (reddragonhb.bosshealth <= 0)
+        if (bluedragonfinalbossstage20hb.bosshealth <= 0)
         {
-            reddragonhb.bosshealth = 0;
+            bluedragonfinalbossstage20hb.bosshealth = 0;
 
 
             Destroy(gameObject, 1f);
-            stonemonstermoving.count += 5;
+            if (coincheck)
+                stonemonstermoving.count += 5;
+            coincheck = false;
             coinscount.text = stonemonstermoving.count.ToString();
         }
     }
@@ -159,13 +161,13 @@ public class bluedragonfinalbossstage20 : MonoBehaviour
         if (other.gameObject.tag == "firearea")
         {
 
-            reddragonhb.bosshealth -= 0.01f;
+            bluedragonfinalbossstage20hb.bosshealth -= 0.01f;
             mainfbhb.gameObject.SetActive(true);
         }
 
-        if (reddragonhb.bosshealth <= 0)
+        if (bluedragonfinalbossstage20hb.bosshealth <= 0)
         {
-            reddragonhb.bosshealth = 0;
+            bluedragonfinalbossstage20hb.bosshealth = 0;
 
             Destroy(gameObject, 1f);
 

@@ -15,9 +15,9 @@ public class MonsterTests : StageTest
     {
         Save("savegamedata10.dat", new playerdata { coinscount = 100 });
         Engine.LoadScene("stage20");
-        Add<Image>("blue dragon bar").gameObject.AddComponent<bluedragonfinalbossstage20hb>();
-        Image red = Add<Image>("red dragon bar");
-        red.gameObject.AddComponent<reddragonhb>();
+        Image blue = Add<Image>("blue dragon bar");
+        blue.gameObject.AddComponent<bluedragonfinalbossstage20hb>();
+        Add<Image>("red dragon bar").gameObject.AddComponent<reddragonhb>();
         MonoBehaviour[] walkers =
         {
             Monster<batmoving>(At(0)),
@@ -52,11 +52,13 @@ public class MonsterTests : StageTest
         for (int n = 1; n < 1000; n++)
             Shoot(boss);
         Assert.Equal(5f, bluedragonfinalbossstage20hb.bosshealth);
-        Assert.Equal(5f, reddragonhb.bosshealth);
+        Assert.Equal(5000f, reddragonhb.bosshealth);
         Assert.Equal(112, stonemonstermoving.count);
         Shoot(boss);
         Assert.Equal(117, stonemonstermoving.count);
-        Assert.Equal(0f, red.fillAmount);
+        Assert.Equal(0f, blue.fillAmount);
+        Shoot(boss);
+        Assert.Equal(117, stonemonstermoving.count);
         Engine.Frames(60);
         Assert.Equal(0, monsters.childCount);
     }
@@ -90,7 +92,7 @@ public class MonsterTests : StageTest
         if (saved)
             Save("savearrowstrength.dat", new playerdata { arrowstrength = 3f });
         Engine.LoadScene("stage20");
-        Add<Image>("red dragon bar").gameObject.AddComponent<reddragonhb>();
+        Add<Image>("blue dragon bar").gameObject.AddComponent<bluedragonfinalbossstage20hb>();
         Component[] walkers =
         {
             Monster<batmoving>(At(0), 10f),
@@ -106,7 +108,7 @@ public class MonsterTests : StageTest
         float[] strengths = saved ? new[] { 3f, 3f, 3f, 3f } : new[] { 1f, 0.6f, 2f, 0.5f };
         for (int i = 0; i < 4; i++)
             Assert.Equal(10f - strengths[i], Health(walkers[i]), 4);
-        Assert.Equal(saved ? 4992f : 4995f, reddragonhb.bosshealth);
+        Assert.Equal(saved ? 4992f : 4995f, bluedragonfinalbossstage20hb.bosshealth);
         Assert.Equal(0, stonemonstermoving.count);
     }
 
@@ -125,8 +127,8 @@ public class MonsterTests : StageTest
         firearea.gameObject.SetActive(true);
         Engine.Frames(11);
         Assert.Equal(0.2f, Health(blue), 4);
-        Assert.Equal(4999.9f, reddragonhb.bosshealth, 2);
-        Assert.Equal(5000f, bluedragonfinalbossstage20hb.bosshealth);
+        Assert.Equal(4999.9f, bluedragonfinalbossstage20hb.bosshealth, 2);
+        Assert.Equal(5000f, reddragonhb.bosshealth);
 
         Engine.Frames(25);
         Assert.Equal(0f, Health(blue));
