@@ -17,6 +17,7 @@ public  class castle1 : MonoBehaviour {
     public static int stage1end;
 
     GameObject newmonsters;
+    bool gameoversound = true;
 
     void Start()
     {
@@ -50,7 +51,9 @@ public  class castle1 : MonoBehaviour {
         if (castlehealth3.castle1health <= 0)
         {
             GetComponent<AudioSource>().playOnAwake = true;
-            GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
+            if (gameoversound)
+                GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource>().clip);
+            gameoversound = false;
 
             Time.timeScale = 0;
 

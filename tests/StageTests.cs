@@ -143,6 +143,7 @@ public class StageTests : GameTest
 
         Engine.Frames(25);
         Assert.Contains("game over", GUI.drawn);
+        Assert.Single(castle.GetComponent<AudioSource>().played);
         Assert.Equal(0f, Time.timeScale);
         Touch();
         Assert.Equal("ChaptersMenue1", Engine.loadedScene);
