@@ -53,6 +53,7 @@ public class cdcm : MonoBehaviour
 	public GUIStyle guis111;
 	public GUIStyle guis222;
 	int x = 0;
+	bool winsoundpass = true;
 	public static string stage1end;
 	public static string stage2end;
 	public static int stage3end;
@@ -142,7 +143,8 @@ public class cdcm : MonoBehaviour
 				bluedragonday1.transform.GetComponent<Rigidbody> ().MovePosition (scalb3);
 			}
 			StartCoroutine (changeanim3 ());
-		} else {
+		} else if (!SceneManager.GetSceneByName ("stage10").isLoaded && !SceneManager.GetSceneByName ("stage20").isLoaded &&
+			!SceneManager.GetSceneByName ("Day1").isLoaded && !SceneManager.GetSceneByName ("Day2").isLoaded) {
 			finalbossstage10 = null;
 			bluedragonstage20 = null;
 			bluedragonday1 = null;
@@ -191,22 +193,25 @@ public class cdcm : MonoBehaviour
 	{
 		y += 1;
 		for (int i = 1; i <= 30; i++) {
-			if (monsters.transform.childCount == 0) {
+			if (monsters.transform.childCount == 0 && winsoundpass) {
 				if (SceneManager.GetSceneByName ("stage" + i).isLoaded) {
 					winsound.PlayOneShot (winsound.clip);
+					winsoundpass = false;
 
 				}
 			}
 		}
-		if (monsters.transform.childCount == 0) {
+		if (monsters.transform.childCount == 0 && winsoundpass) {
 			if (SceneManager.GetSceneByName ("Day1").isLoaded) {
 				winsound.PlayOneShot (winsound.clip);
+				winsoundpass = false;
 
 			}
 		}
-		if (monsters.transform.childCount == 0) {
+		if (monsters.transform.childCount == 0 && winsoundpass) {
 			if (SceneManager.GetSceneByName ("Day2").isLoaded) {
 				winsound.PlayOneShot (winsound.clip);
+				winsoundpass = false;
 
 			}
 		}
@@ -988,6 +993,8 @@ public class cdcm : MonoBehaviour
 		if (monsters.transform.childCount == 1 && SceneManager.GetSceneByName ("stage20").isLoaded ||
 			monsters.transform.childCount == 2 && SceneManager.GetSceneByName ("Day1").isLoaded ||
 			monsters.transform.childCount == 2 && SceneManager.GetSceneByName ("Day2").isLoaded) {
+			blued1 = bluedragonstage20.GetComponent<Animation> ();
+			blued2 = bluedragonday1.GetComponent<Animation> ();
 			if (animpass3 == true) {
 				Vector3 scalb2 = Vector3.MoveTowards (bluedragonstage20.transform.position, bluedragontarget.transform.position, 500000f * Time.deltaTime);
 				bluedragonstage20.transform.GetComponent<Rigidbody> ().MovePosition (scalb2);

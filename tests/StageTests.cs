@@ -62,9 +62,9 @@ public class StageTests : GameTest
         Assert.Equal(3, Load("savegamedata10.dat").coinscount);
 
         Object.Destroy(stage.monsters.GetChild(0).gameObject);
-        Engine.Frames(2);
+        Engine.Frames(3);
         Assert.Contains("Stage Cleared", GUI.drawn);
-        Assert.NotEmpty(stage.winsound.played);
+        Assert.Single(stage.winsound.played);
         Assert.False(File.Exists(SavePath("savegame.json")));
 
         Touch();
@@ -118,6 +118,36 @@ public class StageTests : GameTest
         Engine.Frame();
         Assert.True(stage.bluedragonstage20.position.x < -40000f);
         Assert.True(stage.bluedragonday1.position.x < blueStart);
+    }
+
+    [Fact]
+    public void The_bosses_move_in_when_the_monsters_before_them_fall_and_the_dragons_turn_to_their_attack()
+    {
+        Transform boss = null;
+        Open("stage10", () =>
+        {
+            cdcm stage = Stage(2);
+            boss = stage.finalbossstage10 = stage.monsters.GetChild(0);
+            stage.finalbosstarget = Obj("boss target").transform;
+            stage.finalbosstarget.position = new Vector3(-1e6f, 0f, 0f);
+        });
+        Object.Destroy(boss.parent.GetChild(1).gameObject);
+        Engine.Frames(3);
+        Assert.True(boss.position.x < 0f);
+
+        Animation dragon = null;
+        Open("Day1", () =>
+        {
+            cdcm stage = Stage(3);
+            stage.bluedragonstage20 = stage.monsters.GetChild(0);
+            stage.bluedragonday1 = stage.monsters.GetChild(1);
+            stage.bluedragontarget = Obj("dragon target").transform;
+            dragon = stage.bluedragonstage20.GetComponent<Animation>();
+        });
+        Object.Destroy(dragon.transform.parent.GetChild(2).gameObject);
+        Engine.frameLength = 0.5f;
+        Engine.Frames(60);
+        Assert.True(dragon.IsPlaying("da"));
     }
 
     [Fact]
