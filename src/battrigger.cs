@@ -277,7 +277,7 @@ public class battrigger : MonoBehaviour {
 	void OnMouseUp(){
 		arrow1.gameObject.SetActive(false);
 		if (checkmu) {
-			Camera.main.transform.position = Input.mousePosition;
+			Camera.main.transform.position = new Vector3 ((Camera.main.ScreenToWorldPoint (Input.mousePosition)).x, (Camera.main.ScreenToWorldPoint (Input.mousePosition)).y, Camera.main.transform.position.z);
 		}
 
 	}

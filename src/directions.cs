@@ -187,7 +187,7 @@ public class directions : MonoBehaviour
             Quaternion.LookRotation(vector4);
         }
         if (directions.checkmd) {
-            Camera.main.transform.position = Input.mousePosition;
+            Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
         }
     }
     
@@ -236,7 +236,7 @@ public class directions : MonoBehaviour
     private void OnMouseUp() {
         this.multiarrows.transform.gameObject.SetActive(false);
         if (directions.checkmu) {
-            Camera.main.transform.position = Input.mousePosition;
+            Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
         }
     }
     

@@ -264,7 +264,7 @@ public class directions2 : MonoBehaviour
 		directions.movemouse = true;
 		if (checkmu)
 		{
-			Camera.main.transform.position = Input.mousePosition;
+			Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
 		}
 	}
 

@@ -102,7 +102,7 @@ public class movecamera : MonoBehaviour {
 	void OnMouseUp()
 	{
 		MULTIARROW.SetActive (false);
-		Camera.main.transform.position=Input.mousePosition;
+		Camera.main.transform.position=new Vector3 (Camera.main.ScreenToWorldPoint (Input.mousePosition).x, Camera.main.ScreenToWorldPoint (Input.mousePosition).y, Camera.main.transform.position.z);
 	}
 
 	void OnMouseDrag()
