@@ -180,7 +180,7 @@ public class battrigger : MonoBehaviour {
 
 // Using Raycast hit the point by clicking the mouse
 		RaycastHit rch2;
-				if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out rch2)) {
+				if (Input.GetMouseButtonDown (0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out rch2)) {
             if (rch2.transform.gameObject.CompareTag ("monster2")) {
 						smhb2.stonemhealth -= arrowstrength;
 				}
