@@ -53,6 +53,7 @@ public class battrigger : MonoBehaviour {
 	private Vector3 shootpointposition;
 	private Vector3 shootpointposition2;
 	private Vector3 startoffset;
+	private IEnumerator begin;
 	// Use this for initialization
 	void Start () {
 
@@ -199,8 +200,8 @@ public class battrigger : MonoBehaviour {
 	private void Dragonmonsters() {
 		if (movemouse) {
             // Arrow Speed
-			if (movearrow) {
-				StartCoroutine (Begin ());
+			if (movearrow && begin == null) {
+				StartCoroutine (begin = Begin ());
 			}
 
 			arrow1.gameObject.SetActive (true);

@@ -130,7 +130,8 @@ public class directions : MonoBehaviour
     
     private IEnumerator Returnpos() {
         yield return new WaitForSeconds(10f);
-        base.StopCoroutine(this.Begin());
+        base.StopCoroutine(this.begin);
+        this.begin = null;
         Camera.main.transform.Translate(Vector3.left * 10000f * Time.timeScale);
         this.slider.transform.Translate(Vector3.left * 10000f * Time.timeScale);
         yield break;
@@ -150,8 +151,8 @@ public class directions : MonoBehaviour
     private void OnMouseDown() {
         this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
         if (this.mytouch.phase == TouchPhase.Began && Input.GetMouseButton(0) && directions.movemouse) {
-            if (directions.movearrow) {
-                base.StartCoroutine(this.Begin());
+            if (directions.movearrow && this.begin == null) {
+                base.StartCoroutine(this.begin = this.Begin());
             }
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
@@ -194,8 +195,8 @@ public class directions : MonoBehaviour
     private void OnMouseDrag() {
         this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
         if (this.mytouch.phase == TouchPhase.Began && Input.GetMouseButton(0) && directions.movemouse) {
-            if (directions.movearrow) {
-                base.StartCoroutine(this.Begin());
+            if (directions.movearrow && this.begin == null) {
+                base.StartCoroutine(this.begin = this.Begin());
             }
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
@@ -241,6 +242,8 @@ public class directions : MonoBehaviour
     }
     
     private Vector3 velocity = Vector3.forward;
+
+    private IEnumerator begin;
 
 	public int i;
 

@@ -110,6 +110,8 @@ public class directions2 : MonoBehaviour
 
 	private Vector3 startoffset;
 
+	private IEnumerator begin;
+
 	// Use this for initialization
 	private void Start()
 	{
@@ -230,7 +232,8 @@ public class directions2 : MonoBehaviour
 	private IEnumerator Returnpos()
 	{
 		yield return new WaitForSeconds(10f);
-		StopCoroutine(Begin());
+		StopCoroutine(begin);
+		begin = null;
 		Camera.main.transform.Translate(Vector3.left * 10000f * Time.timeScale);
 		slider.transform.Translate(Vector3.left * 10000f * Time.timeScale);
 	}
@@ -292,9 +295,9 @@ public class directions2 : MonoBehaviour
 	{
 		if (movemouse)
 		{
-			if (movearrow)
+			if (movearrow && begin == null)
 			{
-				StartCoroutine(Begin());
+				StartCoroutine(begin = Begin());
 			}
 			arrow1.transform.gameObject.SetActive(value: true);
 			Camera.main.transform.Translate(0f, 0f, 0f * Time.timeScale);

@@ -20,6 +20,7 @@ public class movecamera : MonoBehaviour {
 	private Vector3 shootpointposition;
 	private Vector3 shootpointposition2;
 	public float arrowfiringrate;
+	IEnumerator begin;
 	// Use this for initialization
 	void Start () {
 		MULTIARROW.SetActive (false);
@@ -52,7 +53,9 @@ public class movecamera : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0) == true) 
 		{
 			MULTIARROW.SetActive (true);
-			StartCoroutine (Begin ());
+			if (begin == null) {
+				StartCoroutine (begin = Begin ());
+			}
 			AS.PlayOneShot (AS.clip);
 
 			if (Camera.main.transform.position.x <= 2810294f) {
@@ -108,7 +111,9 @@ public class movecamera : MonoBehaviour {
 	void OnMouseDrag()
 	{
 		MULTIARROW.SetActive (true);
-		StartCoroutine (Begin ());
+		if (begin == null) {
+			StartCoroutine (begin = Begin ());
+		}
 		AS.PlayOneShot (AS.clip);
 
 		if ( Camera.main.transform.position.x<=2810294f )
