@@ -145,7 +145,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -253,7 +253,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -264,7 +264,7 @@ public class directions2 : MonoBehaviour
 	private void OnMouseUp()
 	{
 		arrow1.transform.gameObject.SetActive(value: false);
-		directions.movemouse = true;
+		movemouse = true;
 		if (checkmu)
 		{
 			Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
@@ -278,7 +278,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -288,7 +288,7 @@ public class directions2 : MonoBehaviour
 
 	private void OnMouseExit()
 	{
-		directions.movemouse = true;
+		movemouse = true;
 	}
 
 	private void Dragonmonsters()
