@@ -218,12 +218,12 @@ public class battrigger : MonoBehaviour {
 
 
 			// Crossbow Arrow With Point to Mouse Rotation 
-			crossbow.transform.rotation = Quaternion.FromToRotation (crossbowpointposition2, rotationpoint);
-			crossbow2.transform.rotation = Quaternion.FromToRotation (crossbowpointposition3, rotationpoint1);
+			crossbow.transform.rotation = Quaternion.FromToRotation (Vector3.right, rotationpoint);
+			crossbow2.transform.rotation = Quaternion.FromToRotation (Vector3.right, rotationpoint1);
 
 			// arrows Rotaion looked At
 			Quaternion newRotation = Quaternion.LookRotation (mouseposition - shootpointposition);
-			arrow1.transform.rotation = Quaternion.Lerp (arrow1.transform.rotation, newRotation, -5*Time.timeScale );
+			arrow1.transform.rotation = Quaternion.Lerp (arrow1.transform.rotation, newRotation, 5*Time.timeScale );
 		}
 	}
 	IEnumerator Begin() {

@@ -180,11 +180,11 @@ public class directions : MonoBehaviour
             Vector3 vector2 = this.mouseposition - this.crossbowpointposition3;
             Vector3 vector3 = this.mouseposition - this.archer.transform.position;
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition2, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition3, vector2);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
             Vector3 vector4 = this.mouseposition - this.shootpointposition2;
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 0.017453292f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, -100f * Time.deltaTime);
+            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
             Quaternion.LookRotation(vector4);
         }
         if (directions.checkmd) {
@@ -225,12 +225,12 @@ public class directions : MonoBehaviour
             Vector3 vector3 = this.mouseposition - this.archer.transform.position;
             this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -vector3);
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition2, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition3, vector2);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
             Vector3 vector4 = this.mouseposition - this.shootpointposition2;
             Quaternion.LookRotation(vector4);
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 0.017453292f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, -100f * Time.deltaTime);
+            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
         }
     }
     

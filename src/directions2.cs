@@ -307,12 +307,12 @@ public class directions2 : MonoBehaviour
 			crossbowpointposition3 = new Vector3(crossbow2.transform.position.x, crossbow2.transform.position.y, crossbow2.transform.position.z);
 			Vector3 vector = mouseposition - crossbowpointposition3;
 			Vector3 vector2 = mouseposition - crossbowpointposition2;
-			crossbow.transform.rotation = Quaternion.FromToRotation(crossbowpointposition2, vector2);
-			crossbow2.transform.rotation = Quaternion.FromToRotation(crossbowpointposition3, vector);
+			crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
+			crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
 			Vector3 vector3 = mouseposition - shootpointposition;
 			Quaternion quaternion = Quaternion.LookRotation(vector3);
-			quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector3.y, vector3.x) * ((float)Math.PI / 180f), Vector3.forward);
-			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, quaternion, -100f * Time.deltaTime);
+			quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector3.y, vector3.x) * (180f / (float)Math.PI), Vector3.forward);
+			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, quaternion, 100f * Time.deltaTime);
 		}
 	}
 }
