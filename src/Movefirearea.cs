@@ -6,6 +6,7 @@ public class Movefirearea : MonoBehaviour
 	public Transform firearea;
 	public Transform childfirearea;
 	public Transform arrow1;
+	IEnumerator begintime;
 	IEnumerator Begintime()
 	{
 		yield return new WaitForSeconds(25f);
@@ -31,7 +32,10 @@ public class Movefirearea : MonoBehaviour
 	void OnMouseUp()
 	{
 		arrow1.transform.gameObject.SetActive (true);
-		StartCoroutine (Begintime ());
+		if (begintime != null) {
+			StopCoroutine (begintime);
+		}
+		StartCoroutine (begintime = Begintime ());
 
 
 	}
