@@ -8,8 +8,8 @@ using UnityEngine.UI;
 static class Program
 {
     // The scripts measure the world in millions of units (the camera pans to x 3.9e6, a bat steps
-    // 14000 a frame). directions puts the camera on the mouse's screen position at each press, so
-    // the camera stands at the mouse's depth and the arrows fly to the mouse's world point, twice
+    // 14000 a frame). directions puts the camera on the mouse's world point at each press, keeping
+    // its depth, which the mouse is given too, so the arrows fly to the mouse's world point, twice
     // as deep: the play plane. The field's touch box lies between, where the mouse ray meets it.
     const float Depth = 10f, Plane = 2f * Depth, ViewSize = 1.5e6f;
 
