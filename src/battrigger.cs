@@ -53,6 +53,7 @@ public class battrigger : MonoBehaviour {
 	private Vector3 shootpointposition;
 	private Vector3 shootpointposition2;
 	private Vector3 startoffset;
+	private IEnumerator begin;
 	// Use this for initialization
 	void Start () {
 
@@ -180,7 +181,7 @@ public class battrigger : MonoBehaviour {
 
 // Using Raycast hit the point by clicking the mouse
 		RaycastHit rch2;
-				if (Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out rch2)) {
+				if (Input.GetMouseButtonDown (0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out rch2)) {
             if (rch2.transform.gameObject.CompareTag ("monster2")) {
 						smhb2.stonemhealth -= arrowstrength;
 				}
@@ -199,8 +200,8 @@ public class battrigger : MonoBehaviour {
 	private void Dragonmonsters() {
 		if (movemouse) {
             // Arrow Speed
-			if (movearrow) {
-				StartCoroutine (Begin ());
+			if (movearrow && begin == null) {
+				StartCoroutine (begin = Begin ());
 			}
 
 			arrow1.gameObject.SetActive (true);
@@ -217,12 +218,12 @@ public class battrigger : MonoBehaviour {
 
 
 			// Crossbow Arrow With Point to Mouse Rotation 
-			crossbow.transform.rotation = Quaternion.FromToRotation (crossbowpointposition2, rotationpoint);
-			crossbow2.transform.rotation = Quaternion.FromToRotation (crossbowpointposition3, rotationpoint1);
+			crossbow.transform.rotation = Quaternion.FromToRotation (Vector3.right, rotationpoint);
+			crossbow2.transform.rotation = Quaternion.FromToRotation (Vector3.right, rotationpoint1);
 
 			// arrows Rotaion looked At
 			Quaternion newRotation = Quaternion.LookRotation (mouseposition - shootpointposition);
-			arrow1.transform.rotation = Quaternion.Lerp (arrow1.transform.rotation, newRotation, -5*Time.timeScale );
+			arrow1.transform.rotation = Quaternion.Lerp (arrow1.transform.rotation, newRotation, 5*Time.timeScale );
 		}
 	}
 	IEnumerator Begin() {
@@ -277,7 +278,7 @@ public class battrigger : MonoBehaviour {
 	void OnMouseUp(){
 		arrow1.gameObject.SetActive(false);
 		if (checkmu) {
-			Camera.main.transform.position = Input.mousePosition;
+			Camera.main.transform.position = new Vector3 ((Camera.main.ScreenToWorldPoint (Input.mousePosition)).x, (Camera.main.ScreenToWorldPoint (Input.mousePosition)).y, Camera.main.transform.position.z);
 		}
 
 	}

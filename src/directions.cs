@@ -130,7 +130,8 @@ public class directions : MonoBehaviour
     
     private IEnumerator Returnpos() {
         yield return new WaitForSeconds(10f);
-        base.StopCoroutine(this.Begin());
+        base.StopCoroutine(this.begin);
+        this.begin = null;
         Camera.main.transform.Translate(Vector3.left * 10000f * Time.timeScale);
         this.slider.transform.Translate(Vector3.left * 10000f * Time.timeScale);
         yield break;
@@ -150,8 +151,8 @@ public class directions : MonoBehaviour
     private void OnMouseDown() {
         this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
         if (this.mytouch.phase == TouchPhase.Began && Input.GetMouseButton(0) && directions.movemouse) {
-            if (directions.movearrow) {
-                base.StartCoroutine(this.Begin());
+            if (directions.movearrow && this.begin == null) {
+                base.StartCoroutine(this.begin = this.Begin());
             }
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
@@ -179,23 +180,23 @@ public class directions : MonoBehaviour
             Vector3 vector2 = this.mouseposition - this.crossbowpointposition3;
             Vector3 vector3 = this.mouseposition - this.archer.transform.position;
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition2, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition3, vector2);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
             Vector3 vector4 = this.mouseposition - this.shootpointposition2;
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 0.017453292f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, -100f * Time.deltaTime);
+            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
             Quaternion.LookRotation(vector4);
         }
         if (directions.checkmd) {
-            Camera.main.transform.position = Input.mousePosition;
+            Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
         }
     }
     
     private void OnMouseDrag() {
         this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
         if (this.mytouch.phase == TouchPhase.Began && Input.GetMouseButton(0) && directions.movemouse) {
-            if (directions.movearrow) {
-                base.StartCoroutine(this.Begin());
+            if (directions.movearrow && this.begin == null) {
+                base.StartCoroutine(this.begin = this.Begin());
             }
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
@@ -224,23 +225,25 @@ public class directions : MonoBehaviour
             Vector3 vector3 = this.mouseposition - this.archer.transform.position;
             this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -vector3);
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition2, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(this.crossbowpointposition3, vector2);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
             Vector3 vector4 = this.mouseposition - this.shootpointposition2;
             Quaternion.LookRotation(vector4);
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 0.017453292f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, -100f * Time.deltaTime);
+            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
         }
     }
     
     private void OnMouseUp() {
         this.multiarrows.transform.gameObject.SetActive(false);
         if (directions.checkmu) {
-            Camera.main.transform.position = Input.mousePosition;
+            Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
         }
     }
     
     private Vector3 velocity = Vector3.forward;
+
+    private IEnumerator begin;
 
 	public int i;
 

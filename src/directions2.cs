@@ -110,6 +110,8 @@ public class directions2 : MonoBehaviour
 
 	private Vector3 startoffset;
 
+	private IEnumerator begin;
+
 	// Use this for initialization
 	private void Start()
 	{
@@ -143,7 +145,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -230,7 +232,8 @@ public class directions2 : MonoBehaviour
 	private IEnumerator Returnpos()
 	{
 		yield return new WaitForSeconds(10f);
-		StopCoroutine(Begin());
+		StopCoroutine(begin);
+		begin = null;
 		Camera.main.transform.Translate(Vector3.left * 10000f * Time.timeScale);
 		slider.transform.Translate(Vector3.left * 10000f * Time.timeScale);
 	}
@@ -250,7 +253,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -261,10 +264,10 @@ public class directions2 : MonoBehaviour
 	private void OnMouseUp()
 	{
 		arrow1.transform.gameObject.SetActive(value: false);
-		directions.movemouse = true;
+		movemouse = true;
 		if (checkmu)
 		{
-			Camera.main.transform.position = Input.mousePosition;
+			Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
 		}
 	}
 
@@ -275,7 +278,7 @@ public class directions2 : MonoBehaviour
 			arrow1.transform.gameObject.SetActive(value: true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
-			directions.movemouse = false;
+			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
@@ -285,16 +288,16 @@ public class directions2 : MonoBehaviour
 
 	private void OnMouseExit()
 	{
-		directions.movemouse = true;
+		movemouse = true;
 	}
 
 	private void Dragonmonsters()
 	{
 		if (movemouse)
 		{
-			if (movearrow)
+			if (movearrow && begin == null)
 			{
-				StartCoroutine(Begin());
+				StartCoroutine(begin = Begin());
 			}
 			arrow1.transform.gameObject.SetActive(value: true);
 			Camera.main.transform.Translate(0f, 0f, 0f * Time.timeScale);
@@ -304,12 +307,12 @@ public class directions2 : MonoBehaviour
 			crossbowpointposition3 = new Vector3(crossbow2.transform.position.x, crossbow2.transform.position.y, crossbow2.transform.position.z);
 			Vector3 vector = mouseposition - crossbowpointposition3;
 			Vector3 vector2 = mouseposition - crossbowpointposition2;
-			crossbow.transform.rotation = Quaternion.FromToRotation(crossbowpointposition2, vector2);
-			crossbow2.transform.rotation = Quaternion.FromToRotation(crossbowpointposition3, vector);
+			crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
+			crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
 			Vector3 vector3 = mouseposition - shootpointposition;
 			Quaternion quaternion = Quaternion.LookRotation(vector3);
-			quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector3.y, vector3.x) * ((float)Math.PI / 180f), Vector3.forward);
-			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, quaternion, -100f * Time.deltaTime);
+			quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector3.y, vector3.x) * (180f / (float)Math.PI), Vector3.forward);
+			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, quaternion, 100f * Time.deltaTime);
 		}
 	}
 }

@@ -20,6 +20,7 @@ public class movecamera : MonoBehaviour {
 	private Vector3 shootpointposition;
 	private Vector3 shootpointposition2;
 	public float arrowfiringrate;
+	IEnumerator begin;
 	// Use this for initialization
 	void Start () {
 		MULTIARROW.SetActive (false);
@@ -52,7 +53,9 @@ public class movecamera : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0) == true) 
 		{
 			MULTIARROW.SetActive (true);
-			StartCoroutine (Begin ());
+			if (begin == null) {
+				StartCoroutine (begin = Begin ());
+			}
 			AS.PlayOneShot (AS.clip);
 
 			if (Camera.main.transform.position.x <= 2810294f) {
@@ -102,13 +105,15 @@ public class movecamera : MonoBehaviour {
 	void OnMouseUp()
 	{
 		MULTIARROW.SetActive (false);
-		Camera.main.transform.position=Input.mousePosition;
+		Camera.main.transform.position=new Vector3 (Camera.main.ScreenToWorldPoint (Input.mousePosition).x, Camera.main.ScreenToWorldPoint (Input.mousePosition).y, Camera.main.transform.position.z);
 	}
 
 	void OnMouseDrag()
 	{
 		MULTIARROW.SetActive (true);
-		StartCoroutine (Begin ());
+		if (begin == null) {
+			StartCoroutine (begin = Begin ());
+		}
 		AS.PlayOneShot (AS.clip);
 
 		if ( Camera.main.transform.position.x<=2810294f )
