@@ -156,9 +156,9 @@ public class butterflymoving : MonoBehaviour {
 
         childfirearea.transform.gameObject.SetActive(false);
 
-        anim = GetComponent<Animation>() as Animation;
+        anim = GetComponent<Animation>();
 
-        anim2 = GetComponent<Animation>() as Animation;
+        anim2 = GetComponent<Animation>();
 
         castletext.text = castlehealth3.castle1health.ToString("0");
 

@@ -28,7 +28,7 @@ public  class castle1 : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
 
-        if ((other.gameObject as GameObject).tag == "monster2")
+        if (other.gameObject.tag == "monster2")
         {
             castlehealth3.castle1health -= 0.03f;
             castletext.text = castlehealth3.castle1health.ToString("0");
@@ -39,7 +39,7 @@ public  class castle1 : MonoBehaviour {
     void OnTriggerStay(Collider other)
     {
 
-        if ((other.gameObject as GameObject).tag == "monster2")
+        if (other.gameObject.tag == "monster2")
         {
             castlehealth3.castle1health -= 0.03f;
             castletext.text = castlehealth3.castle1health.ToString("0");

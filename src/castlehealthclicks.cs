@@ -30,7 +30,7 @@ public class castlehealthclicks : MonoBehaviour {
         caslelevel11 = "level 2 : H : 300";
         castlelevel.text = caslelevel11;
 
-        castleinformations.text = default;
+        castleinformations.text = null;
 
     }
 
@@ -59,7 +59,7 @@ public class castlehealthclicks : MonoBehaviour {
 
     public void Onclick()
     {
-        castleinformations.text = default;
+        castleinformations.text = null;
 
         AS.PlayOneShot(AC);
 
@@ -118,7 +118,7 @@ public class castlehealthclicks : MonoBehaviour {
 
             file3.Close();
 
-            castleinformations.text = default;
+            castleinformations.text = null;
         }
 
         else if ((cost11 == 6000) && (cost.text == cost11.ToString())&& (cost11 <= chaptergui.count2))
@@ -175,7 +175,7 @@ public class castlehealthclicks : MonoBehaviour {
 
             file3.Close();
 
-            castleinformations.text = default;
+            castleinformations.text = null;
         }
 
         else if ((cost11 == 20000) && (cost.text == cost11.ToString())&& (cost11 <= chaptergui.count2))
@@ -231,7 +231,7 @@ public class castlehealthclicks : MonoBehaviour {
 
             file3.Close();
 
-            castleinformations.text = default;
+            castleinformations.text = null;
         }
 
 

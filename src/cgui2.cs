@@ -138,7 +138,7 @@ public class cgui2 : MonoBehaviour
                 // JsonUtility fills only the fields whose names match, so a stage missing from the
                 // line stays null and fails its check below. A blank line gives a record whose
                 // fields are all null.
-                maingamedata = JsonUtility.FromJson<Gamedata>(json1.ToString());
+                maingamedata = JsonUtility.FromJson<Gamedata>(json1);
                 // A stage counts as completed only when its marker is exactly its own number
                 // written as a string. For example, savestage11 must be "11". Any other value, or
                 // null, leaves the label as it was.

@@ -135,7 +135,7 @@ public class cgui3 : MonoBehaviour
 
                 // Fields missing from a line come back null and count as not completed, and a
                 // blank line yields all nulls.
-                maingamedata = JsonUtility.FromJson<Gamedata>(json1.ToString());
+                maingamedata = JsonUtility.FromJson<Gamedata>(json1);
                 // A marker must equal its stage number as text, so stage 25 needs "25". Anything
                 // else leaves the label unchanged.
                 if (maingamedata.savestage21 == "21")
