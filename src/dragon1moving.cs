@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -109,19 +108,19 @@ public class dragon1moving : MonoBehaviour
 	{
 		if (File.Exists(Application.persistentDataPath + "/savegamedata10.dat"))
 		{
-			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream = File.Open(Application.persistentDataPath + "/savegamedata10.dat", FileMode.Open);
-			playerdata playerdata = (playerdata)binaryFormatter.Deserialize(fileStream);
-			fileStream.Close();
-			stonemonstermoving.count = playerdata.coinscount;
+			BinaryFormatter bf = new BinaryFormatter();
+			FileStream file = File.Open(Application.persistentDataPath + "/savegamedata10.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize(file);
+			file.Close();
+			stonemonstermoving.count = data.coinscount;
 		}
 		if (File.Exists(Application.persistentDataPath + "/savearrowstrength.dat"))
 		{
-			BinaryFormatter binaryFormatter2 = new BinaryFormatter();
-			FileStream fileStream2 = File.Open(Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
-			playerdata playerdata2 = (playerdata)binaryFormatter2.Deserialize(fileStream2);
-			fileStream2.Close();
-			arrowstrength = playerdata2.arrowstrength;
+			BinaryFormatter bf = new BinaryFormatter();
+			FileStream file = File.Open(Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize(file);
+			file.Close();
+			arrowstrength = data.arrowstrength;
 		}
 		else
 		{
@@ -129,10 +128,10 @@ public class dragon1moving : MonoBehaviour
 		}
 		monstercount = monsters.transform.childCount;
 		coinscount.text = chaptergui.count2.ToString();
-		mainsmhb.gameObject.SetActive(value: false);
+		mainsmhb.gameObject.SetActive(false);
 		stonemh = smhb.rectTransform.localScale.x;
-		firearea.transform.gameObject.SetActive(value: false);
-		childfirearea.transform.gameObject.SetActive(value: false);
+		firearea.transform.gameObject.SetActive(false);
+		childfirearea.transform.gameObject.SetActive(false);
 		anim = GetComponent<Animation>();
 		anim2 = GetComponent<Animation>();
 		castletext.text = castlehealth3.castle1health.ToString("0");
@@ -149,63 +148,63 @@ public class dragon1moving : MonoBehaviour
 		}
 		if (SceneManager.GetSceneByName("stage11").isLoaded)
 		{
-			Vector3 position2 = Vector3.MoveTowards(transform.position, target.position, 120000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position2);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 120000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage12").isLoaded)
 		{
-			Vector3 position3 = Vector3.MoveTowards(transform.position, target.position, 130000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position3);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 130000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage13").isLoaded)
 		{
-			Vector3 position4 = Vector3.MoveTowards(transform.position, target.position, 140000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position4);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 140000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage14").isLoaded)
 		{
-			Vector3 position5 = Vector3.MoveTowards(transform.position, target.position, 160000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position5);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 160000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage15").isLoaded)
 		{
-			Vector3 position6 = Vector3.MoveTowards(transform.position, target.position, 190000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position6);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 190000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage16").isLoaded)
 		{
-			Vector3 position7 = Vector3.MoveTowards(transform.position, target.position, 200000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position7);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 200000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage17").isLoaded)
 		{
-			Vector3 position8 = Vector3.MoveTowards(transform.position, target.position, 205000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position8);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 205000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage18").isLoaded)
 		{
-			Vector3 position9 = Vector3.MoveTowards(transform.position, target.position, 206000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position9);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 206000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage19").isLoaded)
 		{
-			Vector3 position10 = Vector3.MoveTowards(transform.position, target.position, 210000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position10);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 210000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("stage20").isLoaded)
 		{
-			Vector3 position11 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position11);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("Day1").isLoaded)
 		{
-			Vector3 position12 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position12);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 		else if (SceneManager.GetSceneByName("Day2").isLoaded)
 		{
-			Vector3 position13 = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
-			transform.GetComponent<Rigidbody>().MovePosition(position13);
+			Vector3 position = Vector3.MoveTowards(transform.position, target.position, 215000f * Time.deltaTime);
+			transform.GetComponent<Rigidbody>().MovePosition(position);
 		}
 	}
 
@@ -222,14 +221,14 @@ public class dragon1moving : MonoBehaviour
 		{
 			stonemh -= arrowstrength;
 			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
-			mainsmhb.gameObject.SetActive(value: true);
-			transform.Translate(0f, 0f, -1f * 2000f * Time.timeScale);
+			mainsmhb.gameObject.SetActive(true);
+			transform.Translate(Vector3.back * 2000f * Time.timeScale);
 		}
 		if (stonemh <= 0f)
 		{
 			stonemh = 0f;
 			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
-			UnityEngine.Object.Destroy(base.gameObject, 1f);
+			Destroy(gameObject, 1f);
 			if (coincheck)
 			{
 				stonemonstermoving.count += 4;
@@ -241,7 +240,7 @@ public class dragon1moving : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
-		mainsmhb.gameObject.SetActive(value: false);
+		mainsmhb.gameObject.SetActive(false);
 	}
 
 	private void OnTriggerStay(Collider other)
@@ -250,14 +249,14 @@ public class dragon1moving : MonoBehaviour
 		{
 			stonemh -= 0.01f;
 			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
-			mainsmhb.gameObject.SetActive(value: true);
-			transform.Translate(0f, 0f, -1f * 70f * Time.timeScale);
+			mainsmhb.gameObject.SetActive(true);
+			transform.Translate(Vector3.back * 70f * Time.timeScale);
 		}
 		if (stonemh <= 0f)
 		{
 			stonemh = 0f;
 			smhb.rectTransform.localScale = new Vector3(stonemh, smhb.rectTransform.localScale.y, smhb.rectTransform.localScale.z);
-			UnityEngine.Object.Destroy(base.gameObject, 1f);
+			Destroy(gameObject, 1f);
 		}
 	}
 
@@ -273,11 +272,11 @@ public class dragon1moving : MonoBehaviour
 		{
 			hitpoint = 0f;
 			anim.Play("death1");
-			UnityEngine.Object.DestroyObject(base.gameObject, 3f);
+			DestroyObject(gameObject, 3f);
 		}
-		float num = hitpoint / maxhitpoint;
-		currenthealthbar.rectTransform.localScale = new Vector3(num, 1f, 1f);
-		text.text = (num * 30f).ToString("0");
+		float calc_health = hitpoint / maxhitpoint;
+		currenthealthbar.rectTransform.localScale = new Vector3(calc_health, 1f, 1f);
+		text.text = (calc_health * 30f).ToString("0");
 	}
 
 	private void healdamage(float heal)
@@ -287,8 +286,8 @@ public class dragon1moving : MonoBehaviour
 		{
 			hitpoint = maxhitpoint;
 		}
-		float num = hitpoint / maxhitpoint;
-		currenthealthbar.rectTransform.localScale = new Vector3(num, 1f, 1f);
-		text.text = (num * 1000f).ToString("0");
+		float calc_health = hitpoint / maxhitpoint;
+		currenthealthbar.rectTransform.localScale = new Vector3(calc_health, 1f, 1f);
+		text.text = (calc_health * 1000f).ToString("0");
 	}
 }
