@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -116,16 +115,16 @@ public class directions2 : MonoBehaviour
 	private void Start()
 	{
 		startoffset = Camera.main.transform.position - arrow1.transform.position;
-		arrow1.transform.gameObject.SetActive(value: false);
+		arrow1.transform.gameObject.SetActive(false);
 		arrowsource = arrow1.GetComponent<AudioSource>();
 		startoffset1 = Camera.main.transform.position - transform.position;
 		if (File.Exists(Application.persistentDataPath + "/savegamedata14.dat"))
 		{
-			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream = File.Open(Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
-			playerdata playerdata = (playerdata)binaryFormatter.Deserialize(fileStream);
-			fileStream.Close();
-			arrowfiringrate = playerdata.arrowfiringrate;
+			BinaryFormatter bf = new BinaryFormatter();
+			FileStream file = File.Open(Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize(file);
+			file.Close();
+			arrowfiringrate = data.arrowfiringrate;
 		}
 		else
 		{
@@ -142,14 +141,14 @@ public class directions2 : MonoBehaviour
 		arrow1.transform.position = Camera.main.transform.position - startoffset;
 		if (mytouch.phase == TouchPhase.Began && Input.GetMouseButtonDown(0) && movemouse)
 		{
-			arrow1.transform.gameObject.SetActive(value: true);
+			arrow1.transform.gameObject.SetActive(true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
 			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			arrow1.transform.gameObject.SetActive(value: false);
+			arrow1.transform.gameObject.SetActive(false);
 		}
 	}
 
@@ -250,20 +249,20 @@ public class directions2 : MonoBehaviour
 	{
 		if (mytouch.phase == TouchPhase.Began && movemouse)
 		{
-			arrow1.transform.gameObject.SetActive(value: true);
+			arrow1.transform.gameObject.SetActive(true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
 			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			arrow1.transform.gameObject.SetActive(value: false);
+			arrow1.transform.gameObject.SetActive(false);
 		}
 	}
 
 	private void OnMouseUp()
 	{
-		arrow1.transform.gameObject.SetActive(value: false);
+		arrow1.transform.gameObject.SetActive(false);
 		movemouse = true;
 		if (checkmu)
 		{
@@ -275,14 +274,14 @@ public class directions2 : MonoBehaviour
 	{
 		if (mytouch.phase == TouchPhase.Began && movemouse)
 		{
-			arrow1.transform.gameObject.SetActive(value: true);
+			arrow1.transform.gameObject.SetActive(true);
 			Dragonmonsters();
 			arrowsource.PlayOneShot(arrowsource.clip);
 			movemouse = false;
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			arrow1.transform.gameObject.SetActive(value: false);
+			arrow1.transform.gameObject.SetActive(false);
 		}
 	}
 
@@ -299,20 +298,19 @@ public class directions2 : MonoBehaviour
 			{
 				StartCoroutine(begin = Begin());
 			}
-			arrow1.transform.gameObject.SetActive(value: true);
+			arrow1.transform.gameObject.SetActive(true);
 			Camera.main.transform.Translate(0f, 0f, 0f * Time.timeScale);
 			mouseposition = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.ScreenToWorldPoint(Input.mousePosition).z);
 			shootpointposition = new Vector3(arrow1.transform.position.x, arrow1.transform.position.y, arrow1.transform.position.z);
 			crossbowpointposition2 = new Vector3(crossbow.transform.position.x, crossbow.transform.position.y, crossbow.transform.position.z);
 			crossbowpointposition3 = new Vector3(crossbow2.transform.position.x, crossbow2.transform.position.y, crossbow2.transform.position.z);
-			Vector3 vector = mouseposition - crossbowpointposition3;
-			Vector3 vector2 = mouseposition - crossbowpointposition2;
-			crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
-			crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
-			Vector3 vector3 = mouseposition - shootpointposition;
-			Quaternion quaternion = Quaternion.LookRotation(vector3);
-			quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector3.y, vector3.x) * (180f / (float)Math.PI), Vector3.forward);
-			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, quaternion, 100f * Time.deltaTime);
+			Vector3 rotationpoint1 = mouseposition - crossbowpointposition3;
+			Vector3 rotationpoint = mouseposition - crossbowpointposition2;
+			crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint);
+			crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint1);
+			Vector3 arrowrotationpoint = mouseposition - shootpointposition;
+			Quaternion newRotation = Quaternion.AngleAxis(Mathf.Atan2(arrowrotationpoint.y, arrowrotationpoint.x) * Mathf.Rad2Deg, Vector3.forward);
+			arrow1.transform.rotation = Quaternion.Slerp(arrow1.transform.rotation, newRotation, 100f * Time.deltaTime);
 		}
 	}
 }
