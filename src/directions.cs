@@ -12,11 +12,11 @@ public class directions : MonoBehaviour
         this.arrowaudiosource = this.multiarrows.GetComponent<AudioSource>();
         this.multiarrows.gameObject.SetActive(false);
         if (File.Exists(Application.persistentDataPath + "/savemultiarrowsvalue.dat")) {
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/savemultiarrowsvalue.dat", FileMode.Open);
-            playerdata playerdata = (playerdata)binaryFormatter.Deserialize(fileStream);
-            fileStream.Close();
-            this.mavalue = playerdata.mavalue;
+            BinaryFormatter bf = new BinaryFormatter();
+            FileStream file = File.Open(Application.persistentDataPath + "/savemultiarrowsvalue.dat", FileMode.Open);
+            playerdata data = (playerdata)bf.Deserialize(file);
+            file.Close();
+            this.mavalue = data.mavalue;
         }
         if (this.mavalue == 1) {
             this.thirdarrow.SetActive(true);
@@ -36,11 +36,11 @@ public class directions : MonoBehaviour
             this.fiftharrow.SetActive(false);
         }
         if (File.Exists(Application.persistentDataPath + "/savegamedata14.dat")) {
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
-            playerdata playerdata = (playerdata)binaryFormatter.Deserialize(fileStream);
-            fileStream.Close();
-            this.arrowfiringrate = playerdata.arrowfiringrate;
+            BinaryFormatter bf = new BinaryFormatter();
+            FileStream file = File.Open(Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
+            playerdata data = (playerdata)bf.Deserialize(file);
+            file.Close();
+            this.arrowfiringrate = data.arrowfiringrate;
         } else {
             this.arrowfiringrate = 4f;
         }
@@ -58,10 +58,10 @@ public class directions : MonoBehaviour
         this.firearea.transform.position = Camera.main.transform.position - this.startoffset5;
         this.multiarrows.transform.position = Camera.main.transform.position - this.startoffset4;
         this.mouseposition = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.ScreenToWorldPoint(Input.mousePosition).z);
-        Vector3 vector = this.mouseposition - this.archer.transform.position;
+        Vector3 archerrotationpoint = this.mouseposition - this.archer.transform.position;
         if (Input.GetMouseButton(0)) {
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -vector);
+            this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -archerrotationpoint);
         }
     }
     
@@ -76,13 +76,11 @@ public class directions : MonoBehaviour
             }
             yield return null;
         }
-        yield break;
     }
     
     private IEnumerator LerpCube(Vector3 A) {
         base.StartCoroutine(this.Move(this.shootpointposition, A, 3f));
         yield return null;
-        yield break;
     }
     
     private IEnumerator LerpToPoint(Vector3 destination) {
@@ -97,12 +95,11 @@ public class directions : MonoBehaviour
             yield return null;
             timeStep += Time.deltaTime * this.LerpRate;
         }
-        yield break;
     }
     
     private IEnumerator Start2() {
         this.mouseposition = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.ScreenToWorldPoint(Input.mousePosition).z);
-        for (;;) {
+        while (true) {
             yield return base.StartCoroutine(this.MoveObject(this.arrow1.gameObject.transform, this.shootpointposition, this.mouseposition, 10f));
             yield return base.StartCoroutine(this.MoveObject(this.arrow1.gameObject.transform, this.mouseposition, this.shootpointposition, 10f));
         }
@@ -113,17 +110,16 @@ public class directions : MonoBehaviour
         float rate = this.arrowfiringrate / v;
         while (i < 1f) {
             i += rate * Time.deltaTime;
-            if (pointB.x <= 5.5E+06f) {
+            if (pointB.x <= 5500000f) {
                 transform.position = Vector3.Lerp(pointc, pointB, i);
             }
             yield return null;
         }
-        yield break;
     }
     
     private IEnumerator Begin() {
         Vector3 pointB = this.multiarrows.transform.position;
-        for (;;) {
+        while (true) {
             yield return base.StartCoroutine(this.MoveObject(this.multiarrows.transform, pointB, this.mouseposition, 3f));
         }
     }
@@ -134,7 +130,6 @@ public class directions : MonoBehaviour
         this.begin = null;
         Camera.main.transform.Translate(Vector3.left * 10000f * Time.timeScale);
         this.slider.transform.Translate(Vector3.left * 10000f * Time.timeScale);
-        yield break;
     }
     
     private void MoveArrow() {
@@ -157,7 +152,7 @@ public class directions : MonoBehaviour
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
             if (SceneManager.GetSceneByName("stage1").isLoaded || SceneManager.GetSceneByName("stage2").isLoaded || SceneManager.GetSceneByName("stage3").isLoaded || SceneManager.GetSceneByName("stage4").isLoaded || SceneManager.GetSceneByName("stage5").isLoaded) {
-                if (Camera.main.transform.position.x <= 3.9E+06f) {
+                if (Camera.main.transform.position.x <= 3900000f) {
                     Camera.main.transform.Translate(Vector3.right * 80000f * Time.timeScale);
                 }
             } else {
@@ -176,16 +171,15 @@ public class directions : MonoBehaviour
             this.shootpointposition2 = new Vector3(this.multiarrows.transform.position.x, this.multiarrows.transform.position.y, this.multiarrows.transform.position.z);
             this.crossbowpointposition2 = new Vector3(this.crossbow.transform.position.x, this.crossbow.transform.position.y, this.crossbow.transform.position.z);
             this.crossbowpointposition3 = new Vector3(this.crossbow2.transform.position.x, this.crossbow2.transform.position.y, this.crossbow2.transform.position.z);
-            Vector3 vector = this.mouseposition - this.crossbowpointposition2;
-            Vector3 vector2 = this.mouseposition - this.crossbowpointposition3;
-            Vector3 vector3 = this.mouseposition - this.archer.transform.position;
+            Vector3 rotationpoint = this.mouseposition - this.crossbowpointposition2;
+            Vector3 rotationpoint1 = this.mouseposition - this.crossbowpointposition3;
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
-            Vector3 vector4 = this.mouseposition - this.shootpointposition2;
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
-            Quaternion.LookRotation(vector4);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint1);
+            Vector3 arrowrotationpoint = this.mouseposition - this.shootpointposition2;
+            Quaternion newRotation = Quaternion.AngleAxis(Mathf.Atan2(arrowrotationpoint.y, arrowrotationpoint.x) * Mathf.Rad2Deg, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, newRotation, 100f * Time.deltaTime);
+            Quaternion.LookRotation(arrowrotationpoint);
         }
         if (directions.checkmd) {
             Camera.main.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, Camera.main.transform.position.z);
@@ -201,7 +195,7 @@ public class directions : MonoBehaviour
             this.multiarrows.transform.gameObject.SetActive(true);
             this.arrowaudiosource.PlayOneShot(this.arrowaudiosource.clip);
             if (SceneManager.GetSceneByName("stage1").isLoaded || SceneManager.GetSceneByName("stage2").isLoaded || SceneManager.GetSceneByName("stage3").isLoaded || SceneManager.GetSceneByName("stage4").isLoaded || SceneManager.GetSceneByName("stage5").isLoaded) {
-                if (Camera.main.transform.position.x <= 3.9E+06f) {
+                if (Camera.main.transform.position.x <= 3900000f) {
                     Camera.main.transform.Translate(Vector3.right * 80000f * Time.timeScale);
                 }
             } else {
@@ -220,17 +214,17 @@ public class directions : MonoBehaviour
             this.shootpointposition2 = new Vector3(this.multiarrows.transform.position.x, this.multiarrows.transform.position.y, this.multiarrows.transform.position.z);
             this.crossbowpointposition2 = new Vector3(this.crossbow.transform.position.x, this.crossbow.transform.position.y, this.crossbow.transform.position.z);
             this.crossbowpointposition3 = new Vector3(this.crossbow2.transform.position.x, this.crossbow2.transform.position.y, this.crossbow2.transform.position.z);
-            Vector3 vector = this.mouseposition - this.crossbowpointposition2;
-            Vector3 vector2 = this.mouseposition - this.crossbowpointposition3;
-            Vector3 vector3 = this.mouseposition - this.archer.transform.position;
-            this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -vector3);
+            Vector3 rotationpoint = this.mouseposition - this.crossbowpointposition2;
+            Vector3 rotationpoint1 = this.mouseposition - this.crossbowpointposition3;
+            Vector3 archerrotationpoint = this.mouseposition - this.archer.transform.position;
+            this.archer.transform.rotation = Quaternion.FromToRotation(this.archer.transform.position, -archerrotationpoint);
             this.archer.GetComponent<Animation>().Play("Shooting Arrow");
-            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector);
-            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, vector2);
-            Vector3 vector4 = this.mouseposition - this.shootpointposition2;
-            Quaternion.LookRotation(vector4);
-            Quaternion quaternion = Quaternion.AngleAxis(Mathf.Atan2(vector4.y, vector4.x) * 57.29578f, Vector3.forward);
-            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, quaternion, 100f * Time.deltaTime);
+            this.crossbow.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint);
+            this.crossbow2.transform.rotation = Quaternion.FromToRotation(Vector3.right, rotationpoint1);
+            Vector3 arrowrotationpoint = this.mouseposition - this.shootpointposition2;
+            Quaternion.LookRotation(arrowrotationpoint);
+            Quaternion newRotation = Quaternion.AngleAxis(Mathf.Atan2(arrowrotationpoint.y, arrowrotationpoint.x) * Mathf.Rad2Deg, Vector3.forward);
+            this.multiarrows.transform.rotation = Quaternion.Slerp(this.multiarrows.transform.rotation, newRotation, 100f * Time.deltaTime);
         }
     }
     
