@@ -12,24 +12,24 @@ public class CLICKONSTAGE : MonoBehaviour, IPointerClickHandler
 	public IEnumerator LoadAsynchronously(int index) {
 		this.operation = SceneManager.LoadSceneAsync(index);
 		while (!operation.isDone && progress <= 1f) {
-			progress += 3E-03f;
+			progress += 0.003f;
 			slider.value = progress;
 			progresstext.text = (progress * 100f).ToString("0") + "%";
 			yield return null;
 		}
 	}
 
-    public void OnPointerClick(UnityEngine.EventSystems.PointerEventData eventData) {
+    public void OnPointerClick(PointerEventData eventData) {
         CLICKONSTAGE.i++;
         this.AS.PlayOneShot(this.AC);
         this.slider.gameObject.SetActive(true);
         this.maincoins.SetActive(false);
-        BinaryFormatter binaryFormatter = new BinaryFormatter();
-        FileStream fileStream = File.Create(Application.persistentDataPath + "/savegamedata1.dat");
-        playerdata playerdata = new playerdata();
-        playerdata.stage2end = CLICKONSTAGE.i;
-        binaryFormatter.Serialize(fileStream, playerdata);
-        fileStream.Close();
+        BinaryFormatter bf = new BinaryFormatter();
+        FileStream file = File.Create(Application.persistentDataPath + "/savegamedata1.dat");
+        playerdata data = new playerdata();
+        data.stage2end = CLICKONSTAGE.i;
+        bf.Serialize(file, data);
+        file.Close();
     }
 
 	public GameObject maincoins;
