@@ -73,18 +73,18 @@ public class batmoving : MonoBehaviour {
 
 	void Start () {
 		if (File.Exists (Application.persistentDataPath + "/savegamedata10.dat")) {
-			BinaryFormatter data1 = new BinaryFormatter ();
-			FileStream file1 = File.Open (Application.persistentDataPath + "/savegamedata10.dat", FileMode.Open);
-			playerdata data2 = (playerdata)data1.Deserialize (file1);
-			file1.Close ();
-			stonemonstermoving.count = data2.coinscount;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savegamedata10.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			stonemonstermoving.count = data.coinscount;
 		}
 		if (File.Exists (Application.persistentDataPath + "/savearrowstrength.dat")) {
-			BinaryFormatter data3 = new BinaryFormatter ();
-			FileStream file2 = File.Open (Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
-			playerdata data4 = (playerdata)data3.Deserialize (file2);
-			file2.Close ();
-			arrowstrength = data4.arrowstrength;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			arrowstrength = data.arrowstrength;
 		} else {
 			arrowstrength = 1f;
 		}

@@ -82,31 +82,31 @@ public class battrigger : MonoBehaviour {
 
 		// Arrow Firing Rate
 		if (File.Exists (Application.persistentDataPath + "/savegamedata14.dat")) {
-			BinaryFormatter data5 = new BinaryFormatter ();
-			FileStream file3 = File.Open (Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
-			playerdata data6 = (playerdata)data5.Deserialize (file3);
-			file3.Close ();
-			arrowfiringrate = data6.arrowfiringrate;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savegamedata14.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			arrowfiringrate = data.arrowfiringrate;
 		} else {
 			arrowfiringrate = 4;
 		}
 		// Arrow Strength
 		if (File.Exists (Application.persistentDataPath + "/savearrowstrength.dat")) {
-			BinaryFormatter data9 = new BinaryFormatter ();
-			FileStream file5 = File.Open (Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
-			playerdata data10 = (playerdata)data9.Deserialize (file5);
-			file5.Close ();
-			arrowstrength =data10.arrowstrength;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savearrowstrength.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			arrowstrength =data.arrowstrength;
 		} else {
 			arrowstrength =0.5f;
 		}
 		// Arrow Multiplicity
 		if (File.Exists (Application.persistentDataPath + "/savemultiarrowsvalue.dat")) {
-			BinaryFormatter data11 = new BinaryFormatter ();
-			FileStream file6 = File.Open (Application.persistentDataPath + "/savemultiarrowsvalue.dat", FileMode.Open);
-			playerdata data12 = (playerdata)data11.Deserialize (file6);
-			file6.Close ();
-			mavalue = data12.mavalue;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savemultiarrowsvalue.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			mavalue = data.mavalue;
 		}
 		if (mavalue == 1) {
 			thirdarrow.SetActive (true);
@@ -130,11 +130,11 @@ public class battrigger : MonoBehaviour {
 
 
 		if (File.Exists (Application.persistentDataPath + "/savegamedata13.dat")) {
-			BinaryFormatter data7 = new BinaryFormatter ();
-			FileStream file4 = File.Open (Application.persistentDataPath + "/savegamedata13.dat", FileMode.Open);
-			playerdata data8 = (playerdata)data7.Deserialize (file4);
-			file4.Close ();
-			savecrossbow = data8.savecrossbow;
+			BinaryFormatter bf = new BinaryFormatter ();
+			FileStream file = File.Open (Application.persistentDataPath + "/savegamedata13.dat", FileMode.Open);
+			playerdata data = (playerdata)bf.Deserialize (file);
+			file.Close ();
+			savecrossbow = data.savecrossbow;
 		}
 		if (savecrossbow == 1 ) {
 			crossbow.gameObject.SetActive (true);
