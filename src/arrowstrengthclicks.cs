@@ -44,11 +44,11 @@ public class arrowstrengthclicks : MonoBehaviour
             BinaryFormatter bf2 = new BinaryFormatter();
             FileStream filex = File.Open(Application.persistentDataPath + "/savestrengthlevelandcost.dat", FileMode.Open);
 
-            playerdata speed = (playerdata)bf2.Deserialize(filex);
+            playerdata strength = (playerdata)bf2.Deserialize(filex);
 
             filex.Close();
-            strengthlevel11 = speed.strengthlevel;
-            strengthcost11 = speed.strengthcost;
+            strengthlevel11 = strength.strengthlevel;
+            strengthcost11 = strength.strengthcost;
            
         }
         strengthlevel.text = strengthlevel11;
@@ -84,21 +84,21 @@ public class arrowstrengthclicks : MonoBehaviour
 
                 BinaryFormatter bf3 = new BinaryFormatter();
                 FileStream fileb3 = File.Create(Application.persistentDataPath + "/savearrowstrength.dat");
-                playerdata speed = new playerdata();
-                speed.arrowstrength = arrowstrength;
+                playerdata strength = new playerdata();
+                strength.arrowstrength = arrowstrength;
 
-                bf3.Serialize(fileb3, speed);
+                bf3.Serialize(fileb3, strength);
                 fileb3.Close();
 
                 //levelandcost
 
                 BinaryFormatter bf5 = new BinaryFormatter();
                 FileStream fileb4 = File.Create(Application.persistentDataPath + "/savestrengthlevelandcost.dat");
-                playerdata speed2 = new playerdata();
-                speed2.strengthlevel = strengthlevel11;
-                speed2.strengthcost = strengthcost11;
+                playerdata strength2 = new playerdata();
+                strength2.strengthlevel = strengthlevel11;
+                strength2.strengthcost = strengthcost11;
 
-                bf5.Serialize(fileb4, speed2);
+                bf5.Serialize(fileb4, strength2);
                 fileb4.Close();
                 arrowinformations.text = null;
             }
@@ -124,21 +124,21 @@ public class arrowstrengthclicks : MonoBehaviour
 
                 BinaryFormatter bf3 = new BinaryFormatter();
                 FileStream fileb3 = File.Create(Application.persistentDataPath + "/savearrowstrength.dat");
-                playerdata speed = new playerdata();
-                speed.arrowstrength = arrowstrength;
+                playerdata strength = new playerdata();
+                strength.arrowstrength = arrowstrength;
 
-                bf3.Serialize(fileb3, speed);
+                bf3.Serialize(fileb3, strength);
                 fileb3.Close();
 
                 //levelandcost
 
                 BinaryFormatter bf5 = new BinaryFormatter();
                 FileStream fileb4 = File.Create(Application.persistentDataPath + "/savestrengthlevelandcost.dat");
-                playerdata speed2 = new playerdata();
-                speed2.strengthlevel = strengthlevel11;
-                speed2.strengthcost = strengthcost11;
+                playerdata strength2 = new playerdata();
+                strength2.strengthlevel = strengthlevel11;
+                strength2.strengthcost = strengthcost11;
 
-                bf5.Serialize(fileb4, speed2);
+                bf5.Serialize(fileb4, strength2);
                 fileb4.Close();
                 arrowinformations.text = null;
             }
@@ -165,21 +165,21 @@ public class arrowstrengthclicks : MonoBehaviour
 
                 BinaryFormatter bf3 = new BinaryFormatter();
                 FileStream fileb3 = File.Create(Application.persistentDataPath + "/savearrowstrength.dat");
-                playerdata speed = new playerdata();
-                speed.arrowstrength = arrowstrength;
+                playerdata strength = new playerdata();
+                strength.arrowstrength = arrowstrength;
 
-                bf3.Serialize(fileb3, speed);
+                bf3.Serialize(fileb3, strength);
                 fileb3.Close();
 
                 //levelandcost
 
                 BinaryFormatter bf5 = new BinaryFormatter();
                 FileStream fileb4 = File.Create(Application.persistentDataPath + "/savestrengthlevelandcost.dat");
-                playerdata speed2 = new playerdata();
-                speed2.strengthlevel = strengthlevel11;
-                speed2.strengthcost = strengthcost11;
+                playerdata strength2 = new playerdata();
+                strength2.strengthlevel = strengthlevel11;
+                strength2.strengthcost = strengthcost11;
 
-                bf5.Serialize(fileb4, speed2);
+                bf5.Serialize(fileb4, strength2);
                 fileb4.Close();
                 arrowinformations.text = null;
             }
